@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using System.Xml.Serialization;
 using System.IO;
@@ -117,7 +116,7 @@ namespace Molly_the_Were_Zompire_RPG
             // Check to see whether the save exists.
             if (!File.Exists(filename))
             {
-                // With no save file, sys.score keeps its current values.
+                // With no save file, mySys.score keeps its current values.
                 return;
             }
 
@@ -133,9 +132,9 @@ namespace Molly_the_Were_Zompire_RPG
             container.Dispose();
 
             // Set the score.
-            sys.score[0] = data.Score[0];
+            mySys.score[0] = data.Score[0];
             // Only slots 0 and 1 are copied back, matching the two slots DoSaveGame fills.
-            sys.score[1] = data.Score[1];
+            mySys.score[1] = data.Score[1];
         }
 
         /// <summary>

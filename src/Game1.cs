@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
 
 
 
@@ -19,6 +20,701 @@ namespace Molly_the_Were_Zompire_RPG
     /// </summary>
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
+        GraphicsDeviceManager graphics;
+        SpriteBatch spriteBatch;
+        internal SpriteFont myFont;
+        Texture2D myPixel;
+
+        internal GameSystem mySys;
+        internal quest myQuest;
+        internal Character[] myChar;
+        internal Monster[] myMonster;
+        internal Battle[] myBattle;
+        internal Menu[] myMenu;
+        internal Attack myAttack;
+        internal TextBox myTextBox;
+
+        StorageDevice device;
+        internal bool GameSaveRequested;
+        internal bool GameLoadRequested;
+
+        // This frame's and the last frame's input, so a press acts once.
+        internal GamePadState myPad;
+        internal GamePadState myPadLast;
+        internal KeyboardState myKeys;
+        internal KeyboardState myKeysLast;
+        // Seconds the current box of a message has been shown.
+        double myMessageTime;
+
+        public Game1()
+        {
+            graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = 1280;
+            graphics.PreferredBackBufferHeight = 720;
+            Content.RootDirectory = "Content";
+        }
+
+        /// <summary>
+        /// Sets up the party, the six battles and the story's first page.
+        /// </summary>
+        protected override void Initialize()
+        {
+            int i;
+
+            mySys = new GameSystem();
+            myQuest = new quest();
+            myChar = new Character[5];
+            myMonster = new Monster[5];
+            myBattle = new Battle[6];
+            myMenu = new Menu[1];
+            myAttack = new Attack();
+            myTextBox = new TextBox();
+
+            for (i = 0; i < 5; i++)
+            {
+                myChar[i] = new Character();
+                myMonster[i] = new Monster();
+            }
+            for (i = 0; i < 6; i++)
+            {
+                myBattle[i] = new Battle();
+            }
+            myMenu[0] = new Menu();
+
+            // The party is at LV 20, so every skill is on its menus. All four are faster than any
+            // monster, and slot 4 stays empty.
+            myChar[0].name = "Molly";
+            myChar[0].MaxHP = 60;
+            myChar[0].MaxMP = 30;
+            myChar[0].Str = 13;
+            myChar[0].Mag = 10;
+            myChar[0].Agi = 10;
+            myChar[0].Def = 4;
+            myChar[0].MDef = 3;
+
+            myChar[1].name = "Umiko";
+            myChar[1].MaxHP = 50;
+            myChar[1].MaxMP = 25;
+            myChar[1].Str = 12;
+            myChar[1].Mag = 9;
+            myChar[1].Agi = 12;
+            myChar[1].Def = 3;
+            myChar[1].MDef = 3;
+
+            myChar[2].name = "Raven";
+            myChar[2].MaxHP = 45;
+            myChar[2].MaxMP = 35;
+            myChar[2].Str = 8;
+            myChar[2].Mag = 14;
+            myChar[2].Agi = 9;
+            myChar[2].Def = 2;
+            myChar[2].MDef = 5;
+
+            myChar[3].name = "Sleet";
+            myChar[3].MaxHP = 50;
+            myChar[3].MaxMP = 30;
+            myChar[3].Str = 10;
+            myChar[3].Mag = 12;
+            myChar[3].Agi = 8;
+            myChar[3].Def = 3;
+            myChar[3].MDef = 4;
+
+            for (i = 0; i < 4; i++)
+            {
+                myChar[i].LV = 20;
+                myChar[i].HP = myChar[i].MaxHP;
+                myChar[i].MP = myChar[i].MaxMP;
+            }
+
+            mySys.extraLives = 3;
+
+            myBattle[0].AddMonsters(1, "Bandit", "Bandit");
+            myBattle[1].AddMonsters(2, "Hedge Mage", "Bandit");
+            myBattle[2].AddMonsters(3, "Berserker", "Bandit");
+            myBattle[3].AddMonsters(4, "Hedge Mage", "Hedge Mage", "Berserker");
+            myBattle[4].AddMonsters(5, "Berserker", "Berserker", "Bandit", "Hedge Mage");
+            myBattle[5].AddMonsters(0, "Bandit Chief", "Bandit", "Bandit");
+
+            myQuest.mainMode = "Story";
+            myQuest.chapter = 0;
+            myQuest.page = 0;
+
+            base.Initialize();
+        }
+
+        /// <summary>
+        /// The one font, and a 1x1 white texture for the filled rectangles. There is no art.
+        /// </summary>
+        protected override void LoadContent()
+        {
+            spriteBatch = new SpriteBatch(GraphicsDevice);
+            myFont = Content.Load<SpriteFont>("Font");
+            myPixel = new Texture2D(GraphicsDevice, 1, 1);
+            myPixel.SetData(new Color[] { Color.White });
+        }
+
+        protected override void Update(GameTime gameTime)
+        {
+            myPadLast = myPad;
+            myKeysLast = myKeys;
+            myPad = GamePad.GetState(PlayerIndex.One);
+            myKeys = Keyboard.GetState();
+
+            UpdateGame(gameTime.ElapsedGameTime.TotalSeconds);
+
+            base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// One frame of play with the input already read: messages, then the story, the end of
+        /// the game, the battle choice or the battle.
+        /// </summary>
+        internal void UpdateGame(double seconds)
+        {
+            if (myPad.IsButtonDown(Buttons.Back) || myKeys.IsKeyDown(Keys.Escape))
+            {
+                this.Exit();
+            }
+
+            // A box moves on with A, and one that does not wait for A also after a pause. After
+            // the last box the message is finished.
+            if (mySys.message == 1 && mySys.finishMessage == 0)
+            {
+                myMessageTime += seconds;
+
+                if (Pressed(Buttons.A, Keys.A) || (myTextBox.pressA == 0 && myMessageTime > 3))
+                {
+                    myMessageTime = 0;
+                    myTextBox.startLine += myTextBox.maxLines;
+
+                    if (myTextBox.startLine >= 117 || myTextBox.line[myTextBox.startLine] == "")
+                    {
+                        mySys.finishMessage = 1;
+                    }
+                }
+            }
+
+            if (myQuest.mainMode == "Story")
+            {
+                if (mySys.finishMessage == 1)
+                {
+                    myQuest.page++;
+                    mySys.message = 0;
+                    mySys.finishMessage = 0;
+                }
+
+                // A page Determine does not know leaves the box empty: the story is over.
+                if (mySys.message == 0)
+                {
+                    myTextBox.ResetBox();
+                    myTextBox.Determine(myQuest.chapter, myQuest.page);
+
+                    if (myTextBox.text[0] == "")
+                    {
+                        myQuest.mainMode = "Battle";
+                        StartBattle(0);
+                    }
+                    else
+                    {
+                        LetsMessage();
+                    }
+                }
+            }
+            else if (mySys.subMode == "Win" || mySys.BattleMode == "Battle Lose")
+            {
+                if (mySys.finishMessage == 1)
+                {
+                    this.Exit();
+                }
+                else if (mySys.message == 0)
+                {
+                    if (mySys.subMode == "Win")
+                    {
+                        myTextBox.Change("All six battles are won!", "Molly and her friends are victorious.  Thanks for playing!");
+                    }
+                    else
+                    {
+                        myTextBox.Change("Your whole party has fallen.", "Game over.");
+                    }
+
+                    LetsMessage();
+                }
+            }
+            else if (mySys.subMode == "Choose Battle")
+            {
+                if (mySys.message == 0)
+                {
+                    MenuInput();
+                }
+
+                switch (myMenu[mySys.whichmenu].myChoice)
+                {
+                    case "Battle A":
+                        StartBattle(0);
+                        break;
+                    case "Battle B":
+                        StartBattle(1);
+                        break;
+                    case "Battle C":
+                        StartBattle(2);
+                        break;
+                    case "Battle D":
+                        StartBattle(3);
+                        break;
+                    case "Battle E":
+                        StartBattle(4);
+                        break;
+                    case "Boss Battle":
+                        StartBattle(5);
+                        break;
+                }
+            }
+            else if (mySys.message == 0 || mySys.finishMessage == 1)
+            {
+                if (mySys.message == 0 && mySys.BattleMode == "Player Control")
+                {
+                    MenuInput();
+                }
+
+                // On an enemy's turn the engine has put the cursor on the first living ally: the
+                // pick is the game's, so it is confirmed at once.
+                if (mySys.BattleMode == "Enemy Control" && myMenu[mySys.whichmenu].visual)
+                {
+                    myMenu[mySys.whichmenu].myChoice = "A";
+                }
+
+                BattleEngine();
+            }
+        }
+
+        /// <summary>
+        /// True on the frame the button or the key goes down.
+        /// </summary>
+        bool Pressed(Buttons button, Keys key)
+        {
+            return (myPad.IsButtonDown(button) && myPadLast.IsButtonUp(button)) || (myKeys.IsKeyDown(key) && myKeysLast.IsKeyUp(key));
+        }
+
+        /// <summary>
+        /// Up and Down move through a list; in visual mode Left and Right step to the next living
+        /// target that way. A gives the option's name, or "A" for a target; B gives "Cancel".
+        /// </summary>
+        internal void MenuInput()
+        {
+            Menu menu = myMenu[mySys.whichmenu];
+            int step = 0;
+
+            if (!menu.visual)
+            {
+                if (Pressed(Buttons.DPadUp, Keys.Up) && menu.current[0] > 0)
+                {
+                    menu.current[0]--;
+                }
+                if (Pressed(Buttons.DPadDown, Keys.Down) && menu.current[0] < menu.numOptions - 1)
+                {
+                    menu.current[0]++;
+                }
+            }
+            else
+            {
+                if (Pressed(Buttons.DPadLeft, Keys.Left))
+                {
+                    step = -1;
+                }
+                if (Pressed(Buttons.DPadRight, Keys.Right))
+                {
+                    step = 1;
+                }
+            }
+
+            for (int i = menu.current[0] + step; step != 0 && i >= 0 && i < menu.numOptions; i += step)
+            {
+                if ((menu.who == 0 && myMonster[i].HP != 0) || (menu.who == 1 && myChar[i].HP != 0))
+                {
+                    menu.current[0] = i;
+                    break;
+                }
+            }
+
+            if (Pressed(Buttons.A, Keys.A))
+            {
+                if (menu.visual)
+                {
+                    menu.myChoice = "A";
+                }
+                else
+                {
+                    menu.myChoice = menu.option[menu.current[0]];
+                }
+            }
+            if (Pressed(Buttons.B, Keys.B))
+            {
+                menu.myChoice = "Cancel";
+            }
+            if (Pressed(Buttons.X, Keys.X))
+            {
+                menu.myChoice = "X";
+            }
+            if (Pressed(Buttons.Y, Keys.Y))
+            {
+                menu.myChoice = "Y";
+            }
+        }
+
+        /// <summary>
+        /// Puts battle n's monsters in their slots ("" leaves a slot empty). The engine begins its
+        /// round 0 on its next call.
+        /// </summary>
+        internal void StartBattle(int n)
+        {
+            mySys.whichBattle = n;
+
+            for (int i = 0; i < 5; i++)
+            {
+                myMonster[i].CreateMonster(myBattle[n].monster[i]);
+            }
+
+            mySys.round = 0;
+            mySys.subMode = "";
+            mySys.BattleMode = "";
+            myMenu[mySys.whichmenu].Reset();
+        }
+
+        /// <summary>
+        /// Word-wraps text[] into line[] to the box's width as the font measures it, each entry from
+        /// a new line. maxLines is how many lines the box's height holds; the box shows them from
+        /// startLine.
+        /// </summary>
+        public void FitBoxReal()
+        {
+            int width = myTextBox.myX2 - myTextBox.myX1;
+            int lineNumber = 0;
+
+            myTextBox.startLine = 0;
+            myTextBox.maxLines = (myTextBox.myY2 - myTextBox.myY1) / myFont.LineSpacing;
+            myTextBox.endText = myTextBox.text.Length;
+
+            for (myTextBox.startText = 0; myTextBox.startText < myTextBox.endText; myTextBox.startText++)
+            {
+                string entry = myTextBox.text[myTextBox.startText];
+                myTextBox.startSpot = 0;
+
+                while (myTextBox.startSpot < entry.Length)
+                {
+                    // endSpot runs on while the line still fits, noting the last space it passes.
+                    myTextBox.endSpot = myTextBox.startSpot;
+                    myTextBox.lastSpace = 0;
+
+                    while (myTextBox.endSpot < entry.Length && myFont.MeasureString(entry.Substring(myTextBox.startSpot, myTextBox.endSpot - myTextBox.startSpot + 1)).X <= width)
+                    {
+                        if (entry[myTextBox.endSpot] == ' ')
+                        {
+                            myTextBox.lastSpace = myTextBox.endSpot;
+                        }
+
+                        myTextBox.endSpot++;
+                    }
+
+                    // A line that stops inside a word goes back to the last space; a word wider
+                    // than the box is cut, and a line takes at least one character.
+                    if (myTextBox.endSpot < entry.Length && entry[myTextBox.endSpot] != ' ' && myTextBox.lastSpace > myTextBox.startSpot)
+                    {
+                        myTextBox.endSpot = myTextBox.lastSpace;
+                    }
+                    if (myTextBox.endSpot == myTextBox.startSpot)
+                    {
+                        myTextBox.endSpot++;
+                    }
+
+                    myTextBox.line[lineNumber] = entry.Substring(myTextBox.startSpot, myTextBox.endSpot - myTextBox.startSpot).TrimEnd();
+                    lineNumber++;
+
+                    // The next line begins after the spaces at the break.
+                    myTextBox.startSpot = myTextBox.endSpot;
+                    while (myTextBox.startSpot < entry.Length && entry[myTextBox.startSpot] == ' ')
+                    {
+                        myTextBox.startSpot++;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// One line for each option of the current menu: what it does and what it costs.
+        /// </summary>
+        public void MenuDescriptions()
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                string text = "";
+
+                switch (myMenu[mySys.whichmenu].option[i])
+                {
+                    case "Attack":
+                        text = "A physical attack on one enemy (all enemies with that power-up).  0 MP.";
+                        break;
+                    case "Werewolf Skills":
+                        text = "Howl at the Moon, Frothing Bite, Wolf Pack.";
+                        break;
+                    case "Zombie Skills":
+                        text = "Braaains, Bury Alive, Mob Mentality.";
+                        break;
+                    case "Vampire Skills":
+                        text = "Blood Transfusion, Charm, Batter Up.";
+                        break;
+                    case "Heroine Skills":
+                        text = "Holy Light, Divine Retribution, Chosen One.";
+                        break;
+                    case "Ninja Skills":
+                        text = "Assassinate, Night Breeze, Shobo Strike, Ninja Stars, Penumbral Replication.";
+                        break;
+                    case "Pirate Skills":
+                        text = "Walk the Plank, Molotov Rum, Flintlock Pistol, Arr!";
+                        break;
+                    case "Darkness Skills":
+                        text = "Extinguish Life, Death Chime, Shadow Explosion, Waves of Darkness, Endless Night.";
+                        break;
+                    case "Nightmare Skills":
+                        text = "Restless Dreams, Drowsy, Hopelessness, Corruption.";
+                        break;
+                    case "Star Skills":
+                        text = "Summon Groupie, Jam Session, Sign Autograph, Star Presence.";
+                        break;
+                    case "Guitar Skills":
+                        text = "Electric Guitar, Guitar Smash, Windmill, Power Chord.";
+                        break;
+                    case "Song Skills":
+                        text = "Boy Band Ditty, Heavy Metal Anthem, Prog Rock Madrigal.";
+                        break;
+                    case "Howl at the Moon":
+                        text = "All allies' strength and defense up 25%.  1 MP.";
+                        break;
+                    case "Frothing Bite":
+                        text = "A physical attack on one enemy that poisons it.  1 MP.";
+                        break;
+                    case "Wolf Pack":
+                        text = "A physical attack on all enemies that poisons them.  3 MP.";
+                        break;
+                    case "Braaains":
+                        text = "A physical attack on one enemy at 1.5 times strength; magic up 25%.  1 MP.";
+                        break;
+                    case "Bury Alive":
+                        text = "Earth magic on one enemy.  1 MP.";
+                        break;
+                    case "Mob Mentality":
+                        text = "A physical attack on all enemies.  2 MP.";
+                        break;
+                    case "Blood Transfusion":
+                        text = "Magic on one enemy; Molly regains half her MP.  0 MP.";
+                        break;
+                    case "Charm":
+                        text = "One enemy turns on its allies for a turn.  2 MP.";
+                        break;
+                    case "Batter Up":
+                        text = "A physical attack on one enemy at double strength.  1 MP.";
+                        break;
+                    case "Holy Light":
+                        text = "Light magic on one enemy at 1.5 times magic.  1 MP.";
+                        break;
+                    case "Divine Retribution":
+                        text = "Light magic on all enemies at 1.5 times magic.  3 MP.";
+                        break;
+                    case "Chosen One":
+                        text = "Molly's light attacks deal double damage, and she resists darkness.  4 MP.";
+                        break;
+                    case "Assassinate":
+                        text = "A physical attack on one enemy, harder the faster Umiko is than it.  1 MP.";
+                        break;
+                    case "Night Breeze":
+                        text = "All allies' agility up 25%.  1 MP.";
+                        break;
+                    case "Shobo Strike":
+                        text = "A physical attack on one enemy that stuns it.  1 MP.";
+                        break;
+                    case "Ninja Stars":
+                        text = "A physical attack on all enemies.  2 MP.";
+                        break;
+                    case "Penumbral Replication":
+                        text = "Shadow clones: the next damaging move hits 2.5 times as hard.  2 MP.";
+                        break;
+                    case "Walk the Plank":
+                        text = "Water magic on one enemy at 1.5 times magic.  1 MP.";
+                        break;
+                    case "Molotov Rum":
+                        text = "Fire magic on all enemies.  2 MP.";
+                        break;
+                    case "Flintlock Pistol":
+                        text = "A shot at one enemy that ignores its defense.  1 MP.";
+                        break;
+                    case "Arr!":
+                        text = "From now on Umiko's skills cost no MP.  0 MP.";
+                        break;
+                    case "Extinguish Life":
+                        text = "Dark magic on one enemy; its next hit taken deals 50% more.  2 MP.";
+                        break;
+                    case "Death Chime":
+                        text = "Dark magic on one enemy, 50% stronger on the last enemy standing.  1 MP.";
+                        break;
+                    case "Shadow Explosion":
+                        text = "Dark magic on all enemies at double magic; all MP is used up.  1 MP.";
+                        break;
+                    case "Waves of Darkness":
+                        text = "Dark magic on all enemies.  4 MP.";
+                        break;
+                    case "Endless Night":
+                        text = "Waves of darkness hit all enemies at the start of every round.  6 MP.";
+                        break;
+                    case "Restless Dreams":
+                        text = "Puts one enemy to sleep.  1 MP.";
+                        break;
+                    case "Drowsy":
+                        text = "All enemies' agility down 25%.  1 MP.";
+                        break;
+                    case "Hopelessness":
+                        text = "All of one enemy's stats down 25%.  1 MP.";
+                        break;
+                    case "Corruption":
+                        text = "One enemy becomes weaker to darkness.  1 MP.";
+                        break;
+                    case "Summon Groupie":
+                        text = "A groupie takes off damage from the next hit on Sleet.  1 MP.";
+                        break;
+                    case "Jam Session":
+                        text = "Sleet acts two more times this round, once a round.  2 MP.";
+                        break;
+                    case "Sign Autograph":
+                        text = "One ally becomes a fan: all stats up 25%.  1 MP.";
+                        break;
+                    case "Star Presence":
+                        text = "All allies become fans: all stats up 25%.  3 MP.";
+                        break;
+                    case "Electric Guitar":
+                        text = "Electric magic on one enemy.  1 MP.";
+                        break;
+                    case "Guitar Smash":
+                        text = "A physical fire attack on one enemy.  1 MP.";
+                        break;
+                    case "Windmill":
+                        text = "Electric magic on all enemies.  2 MP.";
+                        break;
+                    case "Power Chord":
+                        text = "Electric damage up 25% more each time, to double.  0 MP.";
+                        break;
+                    case "Boy Band Ditty":
+                        text = "All allies' agility up 25%.  1 MP.";
+                        break;
+                    case "Heavy Metal Anthem":
+                        text = "All allies' strength and defense up 25%.  1 MP.";
+                        break;
+                    case "Prog Rock Madrigal":
+                        text = "All allies' magic and magic defense up 25%.  1 MP.";
+                        break;
+                    case "Revive":
+                        text = "Use one of " + Convert.ToString(mySys.extraLives) + " extra lives: back with full HP and no statuses.";
+                        break;
+                    case "Don't Revive":
+                        text = "Stay down and let the turn pass.";
+                        break;
+                }
+
+                myMenu[mySys.whichmenu].description[i] = text;
+            }
+        }
+
+        /// <summary>
+        /// A dark screen: the allies and the living monsters along the bottom, the menu between
+        /// them, and the message box on top while a message is shown. There is no art.
+        /// </summary>
+        protected override void Draw(GameTime gameTime)
+        {
+            Menu menu = myMenu[mySys.whichmenu];
+            bool showMenu = mySys.message == 0 && (mySys.BattleMode == "Player Control" || mySys.subMode == "Choose Battle");
+            int row = 0;
+            Color color;
+
+            GraphicsDevice.Clear(new Color(16, 16, 32));
+            spriteBatch.Begin();
+
+            for (int i = 0; i < 4; i++)
+            {
+                color = Color.White;
+                if (myChar[i].HP == 0)
+                {
+                    color = Color.Gray;
+                }
+                if (mySys.BattleMode == "Player Control" && mySys.currentTurn == i)
+                {
+                    color = Color.Yellow;
+                }
+                if (showMenu && menu.visual && menu.who == 1 && menu.current[0] == i)
+                {
+                    spriteBatch.DrawString(myFont, ">", new Vector2(20, 560 + i * 36), Color.Yellow);
+                }
+
+                spriteBatch.DrawString(myFont, myChar[i].name + "  HP " + Convert.ToString(myChar[i].HP) + "/" + Convert.ToString(myChar[i].MaxHP) + "  MP " + Convert.ToString(myChar[i].MP) + "/" + Convert.ToString(myChar[i].MaxMP), new Vector2(40, 560 + i * 36), color);
+            }
+
+            for (int i = 0; i < 5; i++)
+            {
+                if (myMonster[i].HP != 0)
+                {
+                    if (showMenu && menu.visual && menu.who == 0 && menu.current[0] == i)
+                    {
+                        spriteBatch.DrawString(myFont, ">", new Vector2(860, 560 + row * 30), Color.Yellow);
+                    }
+
+                    spriteBatch.DrawString(myFont, myMonster[i].name + "  HP " + Convert.ToString(myMonster[i].HP) + "/" + Convert.ToString(myMonster[i].MaxHP), new Vector2(880, 560 + row * 30), Color.White);
+                    row++;
+                }
+            }
+
+            if (showMenu && !menu.visual)
+            {
+                for (int i = 0; i < menu.numOptions; i++)
+                {
+                    color = Color.White;
+                    if (menu.current[0] == i)
+                    {
+                        color = Color.Yellow;
+                        spriteBatch.DrawString(myFont, ">", new Vector2(460, 560 + i * 30), color);
+                    }
+
+                    spriteBatch.DrawString(myFont, menu.option[i], new Vector2(480, 560 + i * 30), color);
+                }
+
+                if (mySys.subMode == "Choose Battle")
+                {
+                    spriteBatch.DrawString(myFont, "Choose the next battle.", new Vector2(132, 20), Color.LightGray);
+                }
+                else
+                {
+                    spriteBatch.DrawString(myFont, menu.description[menu.current[0]], new Vector2(132, 20), Color.LightGray);
+                }
+            }
+
+            if (mySys.message == 1)
+            {
+                Rectangle box = new Rectangle(myTextBox.myX1 - 16, myTextBox.myY1 - 16, myTextBox.myX2 - myTextBox.myX1 + 32, myTextBox.myY2 - myTextBox.myY1 + 32);
+
+                spriteBatch.Draw(myPixel, box, Color.White);
+                spriteBatch.Draw(myPixel, new Rectangle(box.X + 2, box.Y + 2, box.Width - 4, box.Height - 4), Color.Navy);
+
+                for (int i = 0; i < myTextBox.maxLines && myTextBox.startLine + i < 117; i++)
+                {
+                    spriteBatch.DrawString(myFont, myTextBox.line[myTextBox.startLine + i], new Vector2(myTextBox.myX1, myTextBox.myY1 + i * myFont.LineSpacing), Color.White);
+                }
+
+                if (myTextBox.pressA == 1)
+                {
+                    spriteBatch.DrawString(myFont, "Press A", new Vector2(myTextBox.myX2 - 70, myTextBox.myY2 + 20), Color.Yellow);
+                }
+            }
+
+            spriteBatch.End();
+
+            base.Draw(gameTime);
+        }
+
         #region //BattleEngine
         /// <summary>
         /// Advances the battle by one step per call, dispatching on mySys.BattleMode. The blocks
