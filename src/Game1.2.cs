@@ -80,12 +80,12 @@ namespace Molly_the_Were_Zompire_RPG
             return gamer.Privileges.AllowPurchaseContent;
         }
 
-        static void DoSaveGame(StorageDevice device)
+        void DoSaveGame(StorageDevice device)
         {
             // Create the data to save.
             SaveGameData data = new SaveGameData(40);
-            data.Score[0] = 4200;
-            data.Score[1] = 3000;
+            data.Score[0] = mySys.score[0];
+            data.Score[1] = mySys.score[1];
 
             // Open a storage container.
             StorageContainer container = device.OpenContainer("StorageDemo");
@@ -93,8 +93,8 @@ namespace Molly_the_Were_Zompire_RPG
             // Get the path of the save game.
             string filename = Path.Combine(container.Path, "Molly.sav");
 
-            // Open the file, creating it if necessary.
-            FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
+            // Open the file, creating it or emptying it, so no part of a longer older save is left.
+            FileStream stream = File.Open(filename, FileMode.Create);
 
             // Write the data to the file.
             XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
@@ -139,7 +139,8 @@ namespace Molly_the_Were_Zompire_RPG
 
         /// <summary>
         /// Callback for the storage device selector. A save request wins when both flags are set,
-        /// and nothing happens if the chosen device is disconnected.
+        /// and nothing happens if the chosen device is disconnected. A request is cleared once it
+        /// is served.
         /// </summary>
         void GetDevice(IAsyncResult result)
         {
@@ -150,10 +151,12 @@ namespace Molly_the_Were_Zompire_RPG
             if (GameSaveRequested && device.IsConnected)
             {
                 DoSaveGame(device);
+                GameSaveRequested = false;
             }
             else if (GameLoadRequested && device.IsConnected)
             {
                 DoLoadGame(device);
+                GameLoadRequested = false;
             }
         }
 

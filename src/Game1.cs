@@ -267,6 +267,16 @@ namespace Molly_the_Were_Zompire_RPG
                     case "Boss Battle":
                         StartBattle(5);
                         break;
+                    case "X":
+                        GameSaveRequested = true;
+                        Guide.BeginShowStorageDeviceSelector(GetDevice, null);
+                        myMenu[mySys.whichmenu].myChoice = "";
+                        break;
+                    case "Y":
+                        GameLoadRequested = true;
+                        Guide.BeginShowStorageDeviceSelector(GetDevice, null);
+                        myMenu[mySys.whichmenu].myChoice = "";
+                        break;
                 }
             }
             else if (mySys.message == 0 || mySys.finishMessage == 1)
@@ -684,7 +694,7 @@ namespace Molly_the_Were_Zompire_RPG
 
                 if (mySys.subMode == "Choose Battle")
                 {
-                    spriteBatch.DrawString(myFont, "Choose the next battle.", new Vector2(132, 20), Color.LightGray);
+                    spriteBatch.DrawString(myFont, "Choose the next battle.  X saves the game, Y loads it.", new Vector2(132, 20), Color.LightGray);
                 }
                 else
                 {

@@ -494,6 +494,67 @@ public class EndTests
     }
 }
 
+public class SaveAndPurchaseTests
+{
+    [Fact]
+    public void XSavesTheScoreAndYLoadsItBackOnTheBattleChoiceMenu()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        string home = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
+        try
+        {
+            using (Game1 game = Play.InBattle(0))
+            {
+                Play.Until(game, () => game.mySys.subMode == "Choose Battle", () => game.myMonster[0].HP = game.myMonster[1].HP = 0);
+
+                // With no save, a load leaves the score as it was.
+                game.mySys.score = new[] { 5, 6 };
+                Play.Press(game, Keys.Y);
+                Assert.Equal(new[] { 5, 6 }, game.mySys.score);
+
+                // A shorter save replaces a longer one whole.
+                game.mySys.score = new[] { 4200, 3000 };
+                Play.Press(game, Keys.X);
+                game.mySys.score = new[] { 7, 8 };
+                Play.Press(game, Keys.X);
+                Assert.True(File.Exists(Path.Combine(folder, "StorageDemo", "Molly.sav")));
+
+                game.mySys.score = new[] { 0, 0 };
+                Play.Press(game, Keys.Y);
+                Assert.Equal(new[] { 7, 8 }, game.mySys.score);
+                Assert.Equal("Choose Battle", game.mySys.subMode);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+        }
+    }
+
+    [Fact]
+    public void OnlyASignedInLiveGamerAllowedToPurchaseCanBuyTheGame()
+    {
+        try
+        {
+            Assert.False(Game1.CanPlayerBuyGame(PlayerIndex.One));
+
+            SignedInGamer gamer = new SignedInGamer();
+            gamer.Privileges.AllowPurchaseContent = true;
+            Gamer.SignedInGamers[PlayerIndex.One] = gamer;
+            Assert.False(Game1.CanPlayerBuyGame(PlayerIndex.One));
+
+            gamer.IsSignedInToLive = true;
+            Assert.True(Game1.CanPlayerBuyGame(PlayerIndex.One));
+            Assert.False(Game1.CanPlayerBuyGame(PlayerIndex.Two));
+        }
+        finally
+        {
+            Gamer.SignedInGamers[PlayerIndex.One] = null;
+        }
+    }
+}
+
 public class CharacterTests
 {
     [Fact]
