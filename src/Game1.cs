@@ -778,8 +778,9 @@ namespace Molly_the_Were_Zompire_RPG
             }
 
             // A round is over when no slot holds a queue place, meaning every slot is 0 or 1000.
-            // At round 0 every slot is 1000, so the first call starts round 1 at once.
-            bool checkRound = true;
+            // At round 0 every slot is 1000, so the first call starts round 1 at once. A won battle
+            // starts no round, even when it was won on the round's last turn.
+            bool checkRound = mySys.BattleMode != "Battle Win" && mySys.BattleMode != "Battle Victory";
             for (int i = 0; i < 9; i++)
             {
                 if (mySys.turn[i] != 0 && mySys.turn[i] != 1000)

@@ -439,6 +439,26 @@ public class EndTests
     }
 
     [Fact]
+    public void AVictoryOnTheRoundsLastTurnStartsNoNewRound()
+    {
+        using (Game1 game = Play.InBattle(0))
+        {
+            // The second Bandit acts last in the round and dies of poison on its own turn.
+            game.myMonster[0].HP = 0;
+            game.myMonster[1].HP = 1;
+            game.myMonster[1].Poison = 5;
+            for (int i = 0; i < 4; i++)
+            {
+                game.myChar[i].Str = 0;
+            }
+
+            Play.Until(game, () => Play.Says(game, "You are victorious!"));
+            Play.Until(game, () => game.mySys.subMode == "Choose Battle");
+            Assert.Equal(1, game.mySys.round);
+        }
+    }
+
+    [Fact]
     public void WinningAllSixBattlesEndsTheGameWithAClosingMessage()
     {
         using (Game1 game = Play.InBattle(0))
