@@ -1193,8 +1193,9 @@ namespace Molly_the_Were_Zompire_RPG
 
                                 // Each case builds one menu and then sets initialize to 0, so the
                                 // menu is built only once. The choice switch below sets the next
-                                // stage: 2 for a chosen skill, 3-13 for a skill group, and 1 to
-                                // rebuild the top menu.
+                                // stage: 2 for a chosen skill, 3-9 and 11-14 for a skill group, and 1
+                                // to rebuild the top menu. 10 is the poison tick, so Nightmare Skills
+                                // is 14.
                                 switch (mySys.initialize)
                                 {
                                     case 1:
@@ -1534,7 +1535,7 @@ namespace Molly_the_Were_Zompire_RPG
                                         MenuDescriptions();
                                         break;
 
-                                    case 10:
+                                    case 14:
                                         myMenu[mySys.whichmenu].Reset();
 
                                         if (myChar[mySys.currentTurn].LV < 5)
@@ -1680,7 +1681,7 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 9;
                                         break;
                                     case "Nightmare Skills":
-                                        mySys.initialize = 10;
+                                        mySys.initialize = 14;
                                         break;
                                     case "Star Skills":
                                         mySys.initialize = 11;
@@ -3143,12 +3144,12 @@ namespace Molly_the_Were_Zompire_RPG
                     case "Restless Dreams":
                         if (myMonster[myAttack.target].Sleep != 0)
                         {
-                            myTextBox.Change(myChar[mySys.currentTurn].name + " casts Extinguish Life.", myMonster[myAttack.target].The + " falls asleep.");
+                            myTextBox.Change(myChar[mySys.currentTurn].name + " casts Restless Dreams.", myMonster[myAttack.target].The + " falls asleep.");
                         }
 
                         else
                         {
-                            myTextBox.Change(myChar[mySys.currentTurn].name + " casts Extinguish Life.", myMonster[myAttack.target].The + " is immune to sleep spells.");
+                            myTextBox.Change(myChar[mySys.currentTurn].name + " casts Restless Dreams.", myMonster[myAttack.target].The + " is immune to sleep spells.");
                         }
                         break;
                     case "Drowsy":

@@ -213,31 +213,47 @@ public class BattleTests
     [Fact]
     public void EachAllyMenuShowsItsSkillGroupsWithDescriptionsAndBGoesBack()
     {
-        using (Game1 game = Play.InBattle(0))
+        string[][] groups =
+        {
+            new[] { "Ninja Skills", "Assassinate", "Night Breeze", "Shobo Strike", "Ninja Stars", "Penumbral Replication" },
+            new[] { "Pirate Skills", "Walk the Plank", "Molotov Rum", "Flintlock Pistol", "Arr!" },
+            new[] { "Werewolf Skills", "Howl at the Moon", "Frothing Bite", "Wolf Pack" },
+            new[] { "Zombie Skills", "Braaains", "Bury Alive", "Mob Mentality" },
+            new[] { "Vampire Skills", "Blood Transfusion", "Charm", "Batter Up" },
+            new[] { "Heroine Skills", "Holy Light", "Divine Retribution", "Chosen One" },
+            new[] { "Darkness Skills", "Extinguish Life", "Death Chime", "Shadow Explosion", "Waves of Darkness", "Endless Night" },
+            new[] { "Nightmare Skills", "Restless Dreams", "Drowsy", "Hopelessness", "Corruption" },
+            new[] { "Star Skills", "Summon Groupie", "Jam Session", "Sign Autograph", "Star Presence" },
+            new[] { "Guitar Skills", "Electric Guitar", "Guitar Smash", "Windmill", "Power Chord" },
+            new[] { "Song Skills", "Boy Band Ditty", "Heavy Metal Anthem", "Prog Rock Madrigal" },
+        };
+        int[] order = { 1, 0, 2, 3 };
+        int[] groupCount = { 4, 2, 2, 3 };
+
+        using (Game1 game = Play.InBattle(5))
         {
             Menu menu = game.myMenu[0];
+            int next = 0;
 
-            Play.ToTurn(game, 1);
-            Assert.Equal(new[] { "Attack", "Ninja Skills", "Pirate Skills", "", "" }, menu.option);
-            Play.ToTurn(game, 0);
-            Assert.Equal(new[] { "Attack", "Werewolf Skills", "Zombie Skills", "Vampire Skills", "Heroine Skills" }, menu.option);
-            Assert.All(menu.description, d => Assert.NotEqual("", d));
+            foreach (int ally in order)
+            {
+                Play.ToTurn(game, ally);
+                string[] top = menu.option.Take(menu.numOptions).ToArray();
+                Assert.Equal(new[] { "Attack" }.Concat(groups.Skip(next).Take(groupCount[ally]).Select(g => g[0])), top);
+                Assert.All(menu.description.Take(menu.numOptions), d => Assert.NotEqual("", d));
 
-            Play.Choose(game, "Werewolf Skills");
-            Assert.Equal(new[] { "Howl at the Moon", "Frothing Bite", "Wolf Pack", "", "" }, menu.option);
-            Play.Press(game, Keys.Down);
-            Assert.Equal("A physical attack on one enemy that poisons it.  1 MP.", menu.description[menu.current[0]]);
-            Play.Press(game, Keys.B);
-            Assert.Equal("Werewolf Skills", menu.option[1]);
-            Play.Choose(game, "Attack");
-            Play.Press(game, Keys.A);
+                for (int i = 0; i < groupCount[ally]; i++, next++)
+                {
+                    Play.Choose(game, groups[next][0]);
+                    Assert.Equal(groups[next].Skip(1), menu.option.Take(menu.numOptions));
+                    Assert.All(menu.description.Take(menu.numOptions), d => Assert.Contains(" MP.", d));
+                    Play.Press(game, Keys.B);
+                    Assert.Equal(top, menu.option.Take(menu.numOptions));
+                }
 
-            Play.ToTurn(game, 2);
-            Assert.Equal(new[] { "Attack", "Darkness Skills", "Nightmare Skills", "", "" }, menu.option);
-            Play.Choose(game, "Attack");
-            Play.Press(game, Keys.A);
-            Play.ToTurn(game, 3);
-            Assert.Equal(new[] { "Attack", "Star Skills", "Guitar Skills", "Song Skills", "" }, menu.option);
+                Play.Choose(game, "Attack");
+                Play.Press(game, Keys.A);
+            }
         }
     }
 
@@ -328,6 +344,28 @@ public class SkillTests
             Assert.Equal(24, before[0] - game.myMonster[0].HP);
             Assert.Equal(14, before[1] - game.myMonster[1].HP);
             Assert.Equal(29, game.myChar[2].MP);
+        }
+    }
+
+    [Fact]
+    public void RestlessDreamsPutsAMonsterToSleepAndAHitWakesIt()
+    {
+        using (Game1 game = Play.InBattle(0))
+        {
+            Play.ToTurn(game, 2);
+            Play.Choose(game, "Nightmare Skills");
+            Play.Choose(game, "Restless Dreams");
+            Play.Press(game, Keys.Right);
+            Play.Press(game, Keys.A);
+            Assert.Equal(new[] { "Raven casts Restless Dreams.", "The Bandit falls asleep." }, game.myTextBox.text.Take(2));
+            Assert.Equal(2, game.myMonster[1].Sleep);
+
+            Play.ToTurn(game, 3);
+            Play.Choose(game, "Attack");
+            Play.Press(game, Keys.Right);
+            Play.Press(game, Keys.A);
+            Assert.Equal("The Bandit wakes up.", game.myTextBox.text[1]);
+            Assert.Equal(0, game.myMonster[1].Sleep);
         }
     }
 
