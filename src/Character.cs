@@ -34,7 +34,7 @@ namespace Molly_the_Were_Zompire_RPG
         /// <summary>
         /// A fan (Sign Autograph, Star Presence) has every stat 25% higher.
         /// </summary>
-        public double Fan()
+        double Fan()
         {
             if (EffectName[0] == "Fan")
             {

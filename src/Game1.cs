@@ -35,12 +35,12 @@ namespace Molly_the_Were_Zompire_RPG
         internal TextBox myTextBox;
 
         StorageDevice device;
-        internal bool GameSaveRequested;
-        internal bool GameLoadRequested;
+        bool GameSaveRequested;
+        bool GameLoadRequested;
 
         // This frame's and the last frame's input, so a press acts once.
-        internal GamePadState myPad;
-        internal GamePadState myPadLast;
+        GamePadState myPad;
+        GamePadState myPadLast;
         internal KeyboardState myKeys;
         internal KeyboardState myKeysLast;
         // Seconds the current box of a message has been shown.
@@ -309,7 +309,7 @@ namespace Molly_the_Were_Zompire_RPG
         /// Up and Down move through a list; in visual mode Left and Right step to the next living
         /// target that way. A gives the option's name, or "A" for a target; B gives "Cancel".
         /// </summary>
-        internal void MenuInput()
+        void MenuInput()
         {
             Menu menu = myMenu[mySys.whichmenu];
             int step = 0;
