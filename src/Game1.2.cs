@@ -125,11 +125,19 @@ namespace Molly_the_Were_Zompire_RPG
 
             // Read the data from the file.
             XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
-            SaveGameData data = (SaveGameData)serializer.Deserialize(stream);
-            stream.Close();
+            SaveGameData data;
+            try
+            {
+                data = (SaveGameData)serializer.Deserialize(stream);
+            }
+            finally
+            {
+                // Closed and disposed even when the file cannot be read.
+                stream.Close();
 
-            // Dispose the container.
-            container.Dispose();
+                // Dispose the container.
+                container.Dispose();
+            }
 
             // Set the score.
             mySys.score[0] = data.Score[0];
@@ -139,8 +147,8 @@ namespace Molly_the_Were_Zompire_RPG
 
         /// <summary>
         /// Callback for the storage device selector. A save request wins when both flags are set,
-        /// and nothing happens if the chosen device is disconnected. A request is cleared once it
-        /// is served.
+        /// and nothing happens if the selector was cancelled (no device) or the chosen device is
+        /// disconnected. A request is cleared once it is served.
         /// </summary>
         void GetDevice(IAsyncResult result)
         {
@@ -148,12 +156,12 @@ namespace Molly_the_Were_Zompire_RPG
             device = Guide.EndShowStorageDeviceSelector(result);
 
             // Save or load the game, whichever was requested.
-            if (GameSaveRequested && device.IsConnected)
+            if (GameSaveRequested && device != null && device.IsConnected)
             {
                 DoSaveGame(device);
                 GameSaveRequested = false;
             }
-            else if (GameLoadRequested && device.IsConnected)
+            else if (GameLoadRequested && device != null && device.IsConnected)
             {
                 DoLoadGame(device);
                 GameLoadRequested = false;

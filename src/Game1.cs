@@ -1290,9 +1290,9 @@ namespace Molly_the_Were_Zompire_RPG
                                             LetsMessage();
 
                                             // "FlowX" does not Subtract. After the message it
-                                            // returns to "Flow" with initialize 1, and since this
-                                            // slot is still at 1, the same ally gets the menu
-                                            // again.
+                                            // returns to "Player Control" with initialize 1, past
+                                            // the poison tick in "Flow", so the same ally gets the
+                                            // menu again.
                                             mySys.BattleMode = "FlowX";
 
                                         }
@@ -2567,9 +2567,9 @@ namespace Molly_the_Were_Zompire_RPG
 
 
 
-                        // A cursed monster takes ×1.5 and is marked 2. The single-target message
-                        // step lifts the curse if it survives.
-                        if (myMonster[myAttack.target].Curse != 0)
+                        // A cursed monster hit for damage takes ×1.5 and is marked 2. The
+                        // single-target message step lifts the curse if it survives.
+                        if (myMonster[myAttack.target].Curse != 0 && damageDealt[i] > 0)
                         {
                             damageDealt[i] = (int)Math.Floor(damageDealt[i] * 1.5);
                             myMonster[myAttack.target].Curse = 2;
@@ -3470,9 +3470,9 @@ namespace Molly_the_Were_Zompire_RPG
                         mySys.initialize = 1;
                         break;
                     // There is no Subtract here, so the slot still at 1 keeps the turn and its
-                    // menu is rebuilt.
+                    // menu is rebuilt. "Flow" is skipped, so poison ticks once a turn.
                     case "FlowX":
-                        mySys.BattleMode = "Flow";
+                        mySys.BattleMode = "Player Control";
                         mySys.initialize = 1;
                         break;
                 }

@@ -398,7 +398,9 @@ public class SkillTests
         using (Game1 game = Play.InBattle(0))
         {
             game.myChar[2].MP = 1;
+            game.myChar[2].Poison = 3;
             Play.ToTurn(game, 2);
+            int hp = game.myChar[2].HP;
             Play.Choose(game, "Darkness Skills");
             Play.Choose(game, "Extinguish Life");
 
@@ -406,6 +408,8 @@ public class SkillTests
             Play.ToTurn(game, 2);
             Assert.Equal("Darkness Skills", game.myMenu[0].option[1]);
             Assert.Equal(1, game.myChar[2].MP);
+            // The poison ticked at the start of the turn, and not again.
+            Assert.Equal(hp, game.myChar[2].HP);
         }
     }
 }
