@@ -29,46 +29,46 @@ namespace Molly_the_Were_Zompire_RPG
 
         /// <summary>
         /// Each overload calls Reset first, so no monster from an earlier battle remains. Monsters
-        /// fill slots from 0 in order, and x is the reward code that RewardDesc reads.
+        /// fill slots from 0 in order, and rewardCode is the code that RewardDesc reads.
         /// </summary>
-        public void AddMonsters(int x, string monster1)
+        public void AddMonsters(int rewardCode, string monster1)
         {
             Reset();
-            reward = x;
+            reward = rewardCode;
             monster[0] = monster1;
         }
 
-        public void AddMonsters(int x, string monster1, string monster2)
+        public void AddMonsters(int rewardCode, string monster1, string monster2)
         {
             Reset();
-            reward = x;
+            reward = rewardCode;
             monster[0] = monster1;
             monster[1] = monster2;
         }
 
-        public void AddMonsters(int x, string monster1, string monster2, string monster3)
+        public void AddMonsters(int rewardCode, string monster1, string monster2, string monster3)
         {
             Reset();
-            reward = x;
+            reward = rewardCode;
             monster[0] = monster1;
             monster[1] = monster2;
             monster[2] = monster3;
         }
 
-        public void AddMonsters(int x, string monster1, string monster2, string monster3, string monster4)
+        public void AddMonsters(int rewardCode, string monster1, string monster2, string monster3, string monster4)
         {
             Reset();
-            reward = x;
+            reward = rewardCode;
             monster[0] = monster1;
             monster[1] = monster2;
             monster[2] = monster3;
             monster[3] = monster4;
         }
 
-        public void AddMonsters(int x, string monster1, string monster2, string monster3, string monster4, string monster5)
+        public void AddMonsters(int rewardCode, string monster1, string monster2, string monster3, string monster4, string monster5)
         {
             Reset();
-            reward = x;
+            reward = rewardCode;
             monster[0] = monster1;
             monster[1] = monster2;
             monster[2] = monster3;
@@ -80,35 +80,35 @@ namespace Molly_the_Were_Zompire_RPG
         /// Codes outside 0 to 5 give the prefix with empty text. For example, RewardDesc(2) returns
         /// "Power-Up: Darkness attacks deal double damage."
         /// </summary>
-        public string RewardDesc(int x)
+        public string RewardDesc(int rewardCode)
         { 
             //0 = none, 1 = stun, 2 = double darkness, 3 = recoverMP, 4 = defense + 5, 5 = hit-all-enemies
 
-            string temp = "";
+            string description = "";
 
-            switch (x)
+            switch (rewardCode)
             {
                 case 0:
-                    temp = "None";
+                    description = "None";
                     break;
                 case 1:
-                    temp = "All enemies begin the battle stunned.";
+                    description = "All enemies begin the battle stunned.";
                     break;
                 case 2:
-                    temp = "Darkness attacks deal double damage.";
+                    description = "Darkness attacks deal double damage.";
                     break;
                 case 3:
-                    temp = "Recover all MP at the beggining of battle.";
+                    description = "Recover all MP at the beggining of battle.";
                     break;
                 case 4:
-                    temp = "All allies begin with +5 to Defense.";
+                    description = "All allies begin with +5 to Defense.";
                     break;
                 case 5:
-                    temp = "Your regular attacks target all enemies.";
+                    description = "Your regular attacks target all enemies.";
                     break;
             }
 
-            return ("Power-Up: " + temp);
+            return ("Power-Up: " + description);
         }
     }
 }

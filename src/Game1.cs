@@ -1305,15 +1305,15 @@ namespace Molly_the_Were_Zompire_RPG
                                                 // monster slot. Named monsters must therefore fill
                                                 // the lowest slots. The cursor is moved past dead
                                                 // monsters.
-                                                int bleh = 0;
+                                                int namedMonsters = 0;
                                                 for (int i = 0; i < 5; i++)
                                                 {
                                                     if (myMonster[i].name != "")
                                                     {
-                                                        bleh++;
+                                                        namedMonsters++;
                                                     }
 
-                                                    myMenu[mySys.whichmenu].VisualMode(0, bleh, 0);
+                                                    myMenu[mySys.whichmenu].VisualMode(0, namedMonsters, 0);
 
                                                     while (myMonster[myMenu[mySys.whichmenu].current[0]].HP == 0)
                                                     {
@@ -2453,7 +2453,7 @@ namespace Molly_the_Were_Zompire_RPG
 
                     // Power is ×1.5 when every other monster is down. Power 15 becomes 22.
                     case "Death Chime":
-                        bool doubleDmg = true;
+                        bool lastStanding = true;
                         int i = 0;
 
                         while (i < 5)
@@ -2462,14 +2462,14 @@ namespace Molly_the_Were_Zompire_RPG
                             {
                                 if (myMonster[i].HP != 0)
                                 {
-                                    doubleDmg = false;
+                                    lastStanding = false;
                                 }
                             }
 
                             i++;
                         }
 
-                        if (doubleDmg)
+                        if (lastStanding)
                         {
                             myAttack.power = (int)Math.Floor(myAttack.power * 1.5);
                         }
