@@ -46,17 +46,17 @@ namespace Molly_the_Were_Zompire_RPG
 
         public new int TrueStrength()
         {
-            return (Int32)Math.Floor((Double)Str * StrKaja * Fan());
+            return (Int32)Math.Floor(Str * StrKaja * Fan());
         }
 
         public new int TrueMagic()
         {
-            return (Int32)Math.Floor((Double)Mag * MagKaja * Fan());
+            return (Int32)Math.Floor(Mag * MagKaja * Fan());
         }
 
         public new int TrueAgi()
         {
-            return (Int32)Math.Floor((Double)Agi * AgiKaja * Fan());
+            return (Int32)Math.Floor(Agi * AgiKaja * Fan());
         }
 
         /// <summary>
@@ -64,12 +64,12 @@ namespace Molly_the_Were_Zompire_RPG
         /// </summary>
         public new int TrueDef()
         {
-            return (Int32)Math.Floor((Double)(Def + DefPower) * DefKaja * Fan());
+            return (Int32)Math.Floor((Def + DefPower) * DefKaja * Fan());
         }
 
         public new int TrueMDef()
         {
-            return (Int32)Math.Floor((Double)MDef * MDefKaja * Fan());
+            return (Int32)Math.Floor(MDef * MDefKaja * Fan());
         }
     }
 }

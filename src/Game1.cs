@@ -1030,9 +1030,8 @@ namespace Molly_the_Were_Zompire_RPG
                                             break;
                                         case "Wild Attack":
                                             // The multiply happens before the divide, all in ints,
-                                            // so the cast and Floor change nothing. Strength 11
-                                            // gives 22 / 3 = 7.
-                                            myAttack.SetUp("Wild Attack", 2, "Physical", "None", (int)Math.Floor((double)(myMonster[mySys.currentTurn - 4].TrueStrength() * 2 / 3)), 0);
+                                            // so strength 11 gives 22 / 3 = 7.
+                                            myAttack.SetUp("Wild Attack", 2, "Physical", "None", myMonster[mySys.currentTurn - 4].TrueStrength() * 2 / 3, 0);
                                             break;
                                     }
 
@@ -2550,7 +2549,7 @@ namespace Molly_the_Were_Zompire_RPG
 
                                 // Chosen One doubles light damage after resistance.
                                 if (myChar[mySys.currentTurn].EffectName[1] == "Chosen One")
-                                    damageDealt[i] = (int)Math.Floor((double)(damageDealt[i] * 2));
+                                    damageDealt[i] = damageDealt[i] * 2;
                                 break;
                             case "Dark":
                                 damageDealt[i] = (int)Math.Floor(damageDealt[i] * myMonster[myAttack.target].DarkRes);
@@ -2786,7 +2785,7 @@ namespace Molly_the_Were_Zompire_RPG
 
                     case "Blood Transfusion":
                         // This uses integer division, so MaxMP 25 restores 12.
-                        myChar[mySys.currentTurn].GainMP((int)Math.Floor((double)(myChar[mySys.currentTurn].MaxMP/2)));
+                        myChar[mySys.currentTurn].GainMP(myChar[mySys.currentTurn].MaxMP / 2);
                         break;
 
                     case "Charm":

@@ -191,51 +191,31 @@ namespace Molly_the_Were_Zompire_RPG
         /// </summary>
         public int TrueStrength()
         {
-            Int32 TrueStr;
-
-            TrueStr = (Int32)Math.Floor((Double)Str * StrKaja);
-
-            return TrueStr;
+            return (Int32)Math.Floor(Str * StrKaja);
         }
 
 
         public int TrueMagic()
         {
-            Int32 TrueMag;
-
-            TrueMag = (Int32)Math.Floor((Double)Mag * MagKaja);
-
-            return TrueMag;
+            return (Int32)Math.Floor(Mag * MagKaja);
         }
 
 
         public int TrueAgi()
         {
-            Int32 TrueAgv;
-
-            TrueAgv = (Int32)Math.Floor((Double)Agi * AgiKaja);
-
-            return TrueAgv;
+            return (Int32)Math.Floor(Agi * AgiKaja);
         }
 
 
         public int TrueDef()
         {
-            Int32 TrueDef;
-
-            TrueDef = (Int32)Math.Floor((Double)Def * DefKaja);
-
-            return TrueDef;
+            return (Int32)Math.Floor(Def * DefKaja);
         }
 
 
         public int TrueMDef()
         {
-            Int32 TrueMDef;
-
-            TrueMDef = (Int32)Math.Floor((Double)MDef * MDefKaja);
-
-            return TrueMDef;
+            return (Int32)Math.Floor(MDef * MDefKaja);
         }
 
         /// <summary>
