@@ -1018,9 +1018,7 @@ namespace Molly_the_Were_Zompire_RPG
                                 {
                                     myAttack.Reset();
 
-                                    string monsterAIUse = myMonster[mySys.currentTurn - 4].AIName[monsterAI];
-
-                                    switch (monsterAIUse)
+                                    switch (myMonster[mySys.currentTurn - 4].AIName[monsterAI])
                                     {
                                         case "Attack":
                                             myAttack.SetUp("Regular Attack", 2, "Physical", "None", myMonster[mySys.currentTurn - 4].TrueStrength(), 0);
@@ -1694,15 +1692,12 @@ namespace Molly_the_Were_Zompire_RPG
                                     case "Braaains":
                                         // This is the floor of strength × 1.5, so strength 7 gives
                                         // 10.
-                                        int braaainsPower = (int)Math.Floor(myChar[mySys.currentTurn].TrueStrength() * 1.5);
-
-                                        myAttack.SetUp("Braaains", 1, "Physical", "None", braaainsPower, 1);
+                                        myAttack.SetUp("Braaains", 1, "Physical", "None", (int)Math.Floor(myChar[mySys.currentTurn].TrueStrength() * 1.5), 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Bury Alive":
-                                        int buryAlivePower = myChar[mySys.currentTurn].TrueMagic();
-                                        myAttack.SetUp("Bury Alive", 1, "Magical", "Earth", buryAlivePower, 1);
+                                        myAttack.SetUp("Bury Alive", 1, "Magical", "Earth", myChar[mySys.currentTurn].TrueMagic(), 1);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1712,8 +1707,7 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 2;
                                         break;
                                     case "Blood Transfusion":
-                                        int bloodTransfusionPower = myChar[mySys.currentTurn].TrueMagic();
-                                        myAttack.SetUp("Blood Transfusion", 1, "Magical", "None", bloodTransfusionPower, 0);
+                                        myAttack.SetUp("Blood Transfusion", 1, "Magical", "None", myChar[mySys.currentTurn].TrueMagic(), 0);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1723,45 +1717,34 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 2;
                                         break;
                                     case "Frothing Bite":
-                                        int frothingBitePower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Frothing Bite", 1, "Physical", "None", frothingBitePower, 1);
+                                        myAttack.SetUp("Frothing Bite", 1, "Physical", "None", myChar[mySys.currentTurn].TrueStrength(), 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Holy Light":
                                         // This is the floor of magic × 1.5, so magic 9 gives 13.
-                                        int holyLightPower = (int)Math.Floor(myChar[mySys.currentTurn].TrueMagic() * 1.5);
-                                        myAttack.SetUp("Holy Light", 1, "Magical", "Light", holyLightPower, 1);
+                                        myAttack.SetUp("Holy Light", 1, "Magical", "Light", (int)Math.Floor(myChar[mySys.currentTurn].TrueMagic() * 1.5), 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Mob Mentality":
-                                        int mobMentalityPower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Mob Mentality", 10, "Physical", "None", mobMentalityPower, 2);
+                                        myAttack.SetUp("Mob Mentality", 10, "Physical", "None", myChar[mySys.currentTurn].TrueStrength(), 2);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Batter Up":
                                         // Batter Up doubles strength before defense is taken off.
-                                        int batterUpPower = myChar[mySys.currentTurn].TrueStrength() * 2;
-
-                                        myAttack.SetUp("Batter Up", 1, "Physical", "None", batterUpPower, 1);
+                                        myAttack.SetUp("Batter Up", 1, "Physical", "None", myChar[mySys.currentTurn].TrueStrength() * 2, 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Wolf Pack":
-                                        int wolfPackPower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Wolf Pack", 10, "Physical", "None", wolfPackPower, 3);
+                                        myAttack.SetUp("Wolf Pack", 10, "Physical", "None", myChar[mySys.currentTurn].TrueStrength(), 3);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Divine Retribution":
-                                        int divineRetributionPower = (int)Math.Floor(myChar[mySys.currentTurn].TrueMagic() * 1.5);
-
-                                        myAttack.SetUp("Divine Retribution", 10, "Magical", "Light", divineRetributionPower, 3);
+                                        myAttack.SetUp("Divine Retribution", 10, "Magical", "Light", (int)Math.Floor(myChar[mySys.currentTurn].TrueMagic() * 1.5), 3);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1771,16 +1754,12 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 2;
                                         break;
                                     case "Assassinate":
-                                        int assassinatePower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Assassinate", 1, "Physical", "None", assassinatePower, 1);
+                                        myAttack.SetUp("Assassinate", 1, "Physical", "None", myChar[mySys.currentTurn].TrueStrength(), 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Walk the Plank":
-                                        int walkthePlankPower = (int)Math.Floor(myChar[mySys.currentTurn].TrueMagic() * 1.5);
-
-                                        myAttack.SetUp("Walk the Plank", 1, "Magical", "Water", walkthePlankPower, 1);
+                                        myAttack.SetUp("Walk the Plank", 1, "Magical", "Water", (int)Math.Floor(myChar[mySys.currentTurn].TrueMagic() * 1.5), 1);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1790,30 +1769,22 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 2;
                                         break;
                                     case "Molotov Rum":
-                                        int molotovRumPower = myChar[mySys.currentTurn].TrueMagic();
-
-                                        myAttack.SetUp("Molotov Rum", 10, "Magical", "Fire", molotovRumPower, 2);
+                                        myAttack.SetUp("Molotov Rum", 10, "Magical", "Fire", myChar[mySys.currentTurn].TrueMagic(), 2);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Shobo Strike":
-                                        int shoboStrikePower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Shobo Strike", 1, "Physical", "None", shoboStrikePower, 1);
+                                        myAttack.SetUp("Shobo Strike", 1, "Physical", "None", myChar[mySys.currentTurn].TrueStrength(), 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Ninja Stars":
-                                        int ninjaStarsPower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Ninja Stars", 10, "Physical", "None", ninjaStarsPower, 2);
+                                        myAttack.SetUp("Ninja Stars", 10, "Physical", "None", myChar[mySys.currentTurn].TrueStrength(), 2);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Flintlock Pistol":
-                                        int flintlockPower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Flintlock Pistol", 1, "Ignore Defense", "None", flintlockPower, 1);
+                                        myAttack.SetUp("Flintlock Pistol", 1, "Ignore Defense", "None", myChar[mySys.currentTurn].TrueStrength(), 1);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1829,8 +1800,7 @@ namespace Molly_the_Were_Zompire_RPG
                                         break;
                                     case "Extinguish Life":
 
-                                        int extinguishPower = myChar[mySys.currentTurn].TrueMagic();
-                                        myAttack.SetUp("Extinguish Life", 1, "Magical", "Dark", extinguishPower, 2);
+                                        myAttack.SetUp("Extinguish Life", 1, "Magical", "Dark", myChar[mySys.currentTurn].TrueMagic(), 2);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1845,9 +1815,7 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 2;
                                         break;
                                     case "Death Chime":
-                                        int deathChimePower = myChar[mySys.currentTurn].TrueMagic();
-
-                                        myAttack.SetUp("Death Chime", 1, "Magical", "Dark", deathChimePower, 1);
+                                        myAttack.SetUp("Death Chime", 1, "Magical", "Dark", myChar[mySys.currentTurn].TrueMagic(), 1);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1859,15 +1827,12 @@ namespace Molly_the_Were_Zompire_RPG
                                     case "Shadow Explosion":
                                         // Shadow Explosion doubles magic, and the caster's MP is
                                         // set to 0 in the results step.
-                                        int shadowExplosionPower = myChar[mySys.currentTurn].TrueMagic() * 2;
-
-                                        myAttack.SetUp("Shadow Explosion", 10, "Magical", "Dark", shadowExplosionPower, 1);
+                                        myAttack.SetUp("Shadow Explosion", 10, "Magical", "Dark", myChar[mySys.currentTurn].TrueMagic() * 2, 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Waves of Darkness":
-                                        int wavesOfDarknessPower = myChar[mySys.currentTurn].TrueMagic();
-                                        myAttack.SetUp("Waves of Darkness", 10, "Magical", "Dark", wavesOfDarknessPower, 4);
+                                        myAttack.SetUp("Waves of Darkness", 10, "Magical", "Dark", myChar[mySys.currentTurn].TrueMagic(), 4);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1877,8 +1842,7 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 2;
                                         break;
                                     case "Endless Night":
-                                        int endlessNightPower = myChar[mySys.currentTurn].TrueMagic();
-                                        myAttack.SetUp("Endless Night", 0, "Magical", "Dark", endlessNightPower, 6);
+                                        myAttack.SetUp("Endless Night", 0, "Magical", "Dark", myChar[mySys.currentTurn].TrueMagic(), 6);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1890,16 +1854,13 @@ namespace Molly_the_Were_Zompire_RPG
                                         break;
                                     case "Electric Guitar":
 
-                                        int electricGuitarPower = myChar[mySys.currentTurn].TrueMagic();
-                                        myAttack.SetUp("Electric Guitar", 1, "Magical", "Elec", electricGuitarPower, 1);
+                                        myAttack.SetUp("Electric Guitar", 1, "Magical", "Elec", myChar[mySys.currentTurn].TrueMagic(), 1);
 
                                         mySys.initialize = 2;
                                         break;
                                     case "Guitar Smash":
 
-                                        int guitarSmashPower = myChar[mySys.currentTurn].TrueStrength();
-
-                                        myAttack.SetUp("Guitar Smash", 1, "Physical", "Fire", guitarSmashPower, 1);
+                                        myAttack.SetUp("Guitar Smash", 1, "Physical", "Fire", myChar[mySys.currentTurn].TrueStrength(), 1);
 
                                         mySys.initialize = 2;
                                         break;
@@ -1935,9 +1896,7 @@ namespace Molly_the_Were_Zompire_RPG
                                         mySys.initialize = 2;
                                         break;
                                     case "Windmill":
-                                        int windmillPower = myChar[mySys.currentTurn].TrueMagic();
-
-                                        myAttack.SetUp("Windmill", 10, "Magical", "Elec", windmillPower, 2);
+                                        myAttack.SetUp("Windmill", 10, "Magical", "Elec", myChar[mySys.currentTurn].TrueMagic(), 2);
 
                                         mySys.initialize = 2;
                                         break;
