@@ -187,7 +187,7 @@ namespace Molly_the_Were_Zompire_RPG
                     myMessageTime = 0;
                     myTextBox.startLine += myTextBox.maxLines;
 
-                    if (myTextBox.startLine >= 117 || myTextBox.line[myTextBox.startLine] == "")
+                    if (myTextBox.startLine >= myTextBox.line.Length || myTextBox.line[myTextBox.startLine] == "")
                     {
                         mySys.finishMessage = 1;
                     }
@@ -709,7 +709,7 @@ namespace Molly_the_Were_Zompire_RPG
                 spriteBatch.Draw(myPixel, box, Color.White);
                 spriteBatch.Draw(myPixel, new Rectangle(box.X + 2, box.Y + 2, box.Width - 4, box.Height - 4), Color.Navy);
 
-                for (int i = 0; i < myTextBox.maxLines && myTextBox.startLine + i < 117; i++)
+                for (int i = 0; i < myTextBox.maxLines && myTextBox.startLine + i < myTextBox.line.Length; i++)
                 {
                     spriteBatch.DrawString(myFont, myTextBox.line[myTextBox.startLine + i], new Vector2(myTextBox.myX1, myTextBox.myY1 + i * myFont.LineSpacing), Color.White);
                 }
